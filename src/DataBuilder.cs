@@ -947,7 +947,7 @@ namespace ProtoBuf.Meta {
         /// Dispatches on the index from knownTypes. An unknown key falls to the default and writes
         /// nothing without any error, so a type added to knownTypes must also get a case here.
         /// </summary>
-        protected internal override void Serialize(int key, object value, ProtoWriter dest)
+        protected override void Serialize(int key, object value, ProtoWriter dest)
         {
             switch (key)
             {
@@ -967,7 +967,7 @@ namespace ProtoBuf.Meta {
         /// This has the same key order as Serialize. value is the existing object to merge into, or
         /// null to have the Read method create one.
         /// </summary>
-        protected internal override object Deserialize(int key, object value, ProtoReader source)
+        protected override object Deserialize(int key, object value, ProtoReader source)
         {
             switch (key)
             {
