@@ -223,7 +223,6 @@ namespace ProtoBuf.Meta {
                             newVal = new int[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.tileType = newVal;
@@ -253,7 +252,6 @@ namespace ProtoBuf.Meta {
                             newVal = new TileEffectInfo[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.tileEffectInfo = newVal;
@@ -300,7 +298,6 @@ namespace ProtoBuf.Meta {
                             newVal = new int[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.hint = newVal;
@@ -328,7 +325,6 @@ namespace ProtoBuf.Meta {
                             newVal = new StarPosInfo[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.starPosInfo = newVal;
@@ -448,7 +444,6 @@ namespace ProtoBuf.Meta {
                             newVal = new LevelData[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.levels = newVal;
@@ -582,7 +577,6 @@ namespace ProtoBuf.Meta {
                             newVal = new PackageData[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.packages = newVal;
@@ -610,7 +604,6 @@ namespace ProtoBuf.Meta {
                             newVal = new SkinData[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.skins = newVal;
@@ -638,7 +631,6 @@ namespace ProtoBuf.Meta {
                             newVal = new PackageData[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.starPackages = newVal;
@@ -792,7 +784,6 @@ namespace ProtoBuf.Meta {
                             newVal = new int[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.targetPoint = newVal;
@@ -878,7 +869,6 @@ namespace ProtoBuf.Meta {
                             newVal = new int[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.targetPoint = newVal;
@@ -915,7 +905,6 @@ namespace ProtoBuf.Meta {
                             newVal = new int[oldLen + list.Count];
                             if (i != 0) oldVal.CopyTo(newVal, 0);
                             list.CopyTo(newVal, i);
-                            newVal = newVal;
                             if (newVal != null)
                             {
                                 instance.effectPoint = newVal;
