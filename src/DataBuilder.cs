@@ -214,15 +214,13 @@ namespace ProtoBuf.Meta {
                                 }
                                 ProtoReader.EndSubItem(tmp, source);
                             }
-                            var tmp_arr = oldVal;
                             // With an existing tileType of length 3 and 2 new values, the new
                             // array has length 5. The old values go to 0..2 and the new ones to
                             // 3..4.
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.tileType = newVal;
@@ -246,12 +244,10 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
                             } while (source.TryReadFieldHeader(tmp));
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new TileEffectInfo[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.tileEffectInfo = newVal;
@@ -292,12 +288,10 @@ namespace ProtoBuf.Meta {
                                 }
                                 ProtoReader.EndSubItem(tmp, source);
                             }
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.hint = newVal;
@@ -319,12 +313,10 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
                             } while (source.TryReadFieldHeader(tmp));
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new StarPosInfo[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.starPosInfo = newVal;
@@ -438,12 +430,10 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
                             } while (source.TryReadFieldHeader(tmp));
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new LevelData[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.levels = newVal;
@@ -571,12 +561,10 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
                             } while (source.TryReadFieldHeader(tmp));
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new PackageData[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.packages = newVal;
@@ -598,12 +586,10 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
                             } while (source.TryReadFieldHeader(tmp));
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new SkinData[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.skins = newVal;
@@ -625,12 +611,10 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
                             } while (source.TryReadFieldHeader(tmp));
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new PackageData[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.starPackages = newVal;
@@ -778,12 +762,10 @@ namespace ProtoBuf.Meta {
                                 }
                                 ProtoReader.EndSubItem(tmp, source);
                             }
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.targetPoint = newVal;
@@ -863,12 +845,10 @@ namespace ProtoBuf.Meta {
                                 }
                                 ProtoReader.EndSubItem(tmp, source);
                             }
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.targetPoint = newVal;
@@ -899,12 +879,10 @@ namespace ProtoBuf.Meta {
                                 }
                                 ProtoReader.EndSubItem(tmp, source);
                             }
-                            var tmp_arr = oldVal;
-                            int oldLen = oldVal == null ? 0 : tmp_arr.Length;
-                            int i = oldLen;
+                            int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
-                            if (i != 0) oldVal.CopyTo(newVal, 0);
-                            list.CopyTo(newVal, i);
+                            if (oldLen != 0) oldVal.CopyTo(newVal, 0);
+                            list.CopyTo(newVal, oldLen);
                             if (newVal != null)
                             {
                                 instance.effectPoint = newVal;
