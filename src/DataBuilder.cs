@@ -200,10 +200,9 @@ namespace ProtoBuf.Meta {
                             // length-prefixed block of varints.
                             if (source.WireType != ProtoBuf.WireType.String)
                             {
-                                var tmp = source.FieldNumber;
                                 do {
                                     list.Add(source.ReadInt32());
-                                } while (source.TryReadFieldHeader(tmp));
+                                } while (source.TryReadFieldHeader(fieldNumber));
                             }
                             else
                             {
@@ -235,7 +234,6 @@ namespace ProtoBuf.Meta {
                             }
                             TileEffectInfo[] oldVal = instance.tileEffectInfo, newVal;
                             var list = new System.Collections.Generic.List<TileEffectInfo>();
-                            var tmp = source.FieldNumber;
                             // Each element is read as a fresh object, never merged into an
                             // existing element, and then added to the end of the array.
                             do {
@@ -243,7 +241,7 @@ namespace ProtoBuf.Meta {
                                 TileEffectInfo item = Read((TileEffectInfo)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
-                            } while (source.TryReadFieldHeader(tmp));
+                            } while (source.TryReadFieldHeader(fieldNumber));
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new TileEffectInfo[oldLen + list.Count];
                             if (oldLen != 0) oldVal.CopyTo(newVal, 0);
@@ -274,10 +272,9 @@ namespace ProtoBuf.Meta {
                             var list = new System.Collections.Generic.List<int>();
                             if (source.WireType != ProtoBuf.WireType.String)
                             {
-                                var tmp = source.FieldNumber;
                                 do {
                                     list.Add(source.ReadInt32());
-                                } while (source.TryReadFieldHeader(tmp));
+                                } while (source.TryReadFieldHeader(fieldNumber));
                             }
                             else
                             {
@@ -306,13 +303,12 @@ namespace ProtoBuf.Meta {
                             }
                             StarPosInfo[] oldVal = instance.starPosInfo, newVal;
                             var list = new System.Collections.Generic.List<StarPosInfo>();
-                            var tmp = source.FieldNumber;
                             do {
                                 SubItemToken token = ProtoReader.StartSubItem(source);
                                 StarPosInfo item = Read((StarPosInfo)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
-                            } while (source.TryReadFieldHeader(tmp));
+                            } while (source.TryReadFieldHeader(fieldNumber));
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new StarPosInfo[oldLen + list.Count];
                             if (oldLen != 0) oldVal.CopyTo(newVal, 0);
@@ -423,13 +419,12 @@ namespace ProtoBuf.Meta {
                             }
                             LevelData[] oldVal = instance.levels, newVal;
                             var list = new System.Collections.Generic.List<LevelData>();
-                            var tmp = source.FieldNumber;
                             do {
                                 SubItemToken token = ProtoReader.StartSubItem(source);
                                 LevelData item = Read((LevelData)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
-                            } while (source.TryReadFieldHeader(tmp));
+                            } while (source.TryReadFieldHeader(fieldNumber));
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new LevelData[oldLen + list.Count];
                             if (oldLen != 0) oldVal.CopyTo(newVal, 0);
@@ -554,13 +549,12 @@ namespace ProtoBuf.Meta {
                             }
                             PackageData[] oldVal = instance.packages, newVal;
                             var list = new System.Collections.Generic.List<PackageData>();
-                            var tmp = source.FieldNumber;
                             do {
                                 SubItemToken token = ProtoReader.StartSubItem(source);
                                 PackageData item = Read((PackageData)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
-                            } while (source.TryReadFieldHeader(tmp));
+                            } while (source.TryReadFieldHeader(fieldNumber));
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new PackageData[oldLen + list.Count];
                             if (oldLen != 0) oldVal.CopyTo(newVal, 0);
@@ -579,13 +573,12 @@ namespace ProtoBuf.Meta {
                             }
                             SkinData[] oldVal = instance.skins, newVal;
                             var list = new System.Collections.Generic.List<SkinData>();
-                            var tmp = source.FieldNumber;
                             do {
                                 SubItemToken token = ProtoReader.StartSubItem(source);
                                 SkinData item = Read((SkinData)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
-                            } while (source.TryReadFieldHeader(tmp));
+                            } while (source.TryReadFieldHeader(fieldNumber));
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new SkinData[oldLen + list.Count];
                             if (oldLen != 0) oldVal.CopyTo(newVal, 0);
@@ -604,13 +597,12 @@ namespace ProtoBuf.Meta {
                             }
                             PackageData[] oldVal = instance.starPackages, newVal;
                             var list = new System.Collections.Generic.List<PackageData>();
-                            var tmp = source.FieldNumber;
                             do {
                                 SubItemToken token = ProtoReader.StartSubItem(source);
                                 PackageData item = Read((PackageData)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 list.Add(item);
-                            } while (source.TryReadFieldHeader(tmp));
+                            } while (source.TryReadFieldHeader(fieldNumber));
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new PackageData[oldLen + list.Count];
                             if (oldLen != 0) oldVal.CopyTo(newVal, 0);
@@ -748,10 +740,9 @@ namespace ProtoBuf.Meta {
                             var list = new System.Collections.Generic.List<int>();
                             if (source.WireType != ProtoBuf.WireType.String)
                             {
-                                var tmp = source.FieldNumber;
                                 do {
                                     list.Add(source.ReadInt32());
-                                } while (source.TryReadFieldHeader(tmp));
+                                } while (source.TryReadFieldHeader(fieldNumber));
                             }
                             else
                             {
@@ -831,10 +822,9 @@ namespace ProtoBuf.Meta {
                             var list = new System.Collections.Generic.List<int>();
                             if (source.WireType != ProtoBuf.WireType.String)
                             {
-                                var tmp = source.FieldNumber;
                                 do {
                                     list.Add(source.ReadInt32());
-                                } while (source.TryReadFieldHeader(tmp));
+                                } while (source.TryReadFieldHeader(fieldNumber));
                             }
                             else
                             {
@@ -865,10 +855,9 @@ namespace ProtoBuf.Meta {
                             var list = new System.Collections.Generic.List<int>();
                             if (source.WireType != ProtoBuf.WireType.String)
                             {
-                                var tmp = source.FieldNumber;
                                 do {
                                     list.Add(source.ReadInt32());
-                                } while (source.TryReadFieldHeader(tmp));
+                                } while (source.TryReadFieldHeader(fieldNumber));
                             }
                             else
                             {
