@@ -206,12 +206,12 @@ namespace ProtoBuf.Meta {
                             }
                             else
                             {
-                                var tmp = ProtoReader.StartSubItem(source);
+                                var token = ProtoReader.StartSubItem(source);
                                 while (ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     list.Add(source.ReadInt32());
                                 }
-                                ProtoReader.EndSubItem(tmp, source);
+                                ProtoReader.EndSubItem(token, source);
                             }
                             // With an existing tileType of length 3 and 2 new values, the new
                             // array has length 5. The old values go to 0..2 and the new ones to
@@ -278,12 +278,12 @@ namespace ProtoBuf.Meta {
                             }
                             else
                             {
-                                var tmp = ProtoReader.StartSubItem(source);
+                                var token = ProtoReader.StartSubItem(source);
                                 while (ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     list.Add(source.ReadInt32());
                                 }
-                                ProtoReader.EndSubItem(tmp, source);
+                                ProtoReader.EndSubItem(token, source);
                             }
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
@@ -530,12 +530,12 @@ namespace ProtoBuf.Meta {
                                 ProtoReader.NoteObject(instance, source);
                             }
                             GameData oldVal = instance.gameData, newVal;
-                            var tmp = ProtoReader.StartSubItem(source);
+                            var token = ProtoReader.StartSubItem(source);
                             // The single gameData sub-message is merged into the existing object,
                             // unlike the arrays, which append new elements. A second field 1
                             // updates the same GameData.
                             newVal = Read(oldVal, source);
-                            ProtoReader.EndSubItem(tmp, source);
+                            ProtoReader.EndSubItem(token, source);
                             if (newVal != null) {
                                 instance.gameData = newVal;
                             }
@@ -746,12 +746,12 @@ namespace ProtoBuf.Meta {
                             }
                             else
                             {
-                                var tmp = ProtoReader.StartSubItem(source);
+                                var token = ProtoReader.StartSubItem(source);
                                 while (ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     list.Add(source.ReadInt32());
                                 }
-                                ProtoReader.EndSubItem(tmp, source);
+                                ProtoReader.EndSubItem(token, source);
                             }
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
@@ -828,12 +828,12 @@ namespace ProtoBuf.Meta {
                             }
                             else
                             {
-                                var tmp = ProtoReader.StartSubItem(source);
+                                var token = ProtoReader.StartSubItem(source);
                                 while (ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     list.Add(source.ReadInt32());
                                 }
-                                ProtoReader.EndSubItem(tmp, source);
+                                ProtoReader.EndSubItem(token, source);
                             }
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
@@ -861,12 +861,12 @@ namespace ProtoBuf.Meta {
                             }
                             else
                             {
-                                var tmp = ProtoReader.StartSubItem(source);
+                                var token = ProtoReader.StartSubItem(source);
                                 while (ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
                                 {
                                     list.Add(source.ReadInt32());
                                 }
-                                ProtoReader.EndSubItem(tmp, source);
+                                ProtoReader.EndSubItem(token, source);
                             }
                             int oldLen = oldVal == null ? 0 : oldVal.Length;
                             newVal = new int[oldLen + list.Count];
